@@ -268,7 +268,7 @@ namespace PlayFabIntegration.API
 
             // The costume slot travels as the enum's integer value. Renumbering CostumeSlot
             // members changes the meaning of items already stored in the catalog.
-            CostumeSlot customSlot = (CostumeSlot)(int)json[CustomData_CostumeSlot];
+            CostumeSlot customSlot = (CostumeSlot)Convert.ToInt32(json[CustomData_CostumeSlot]);
             string rarityId = (string)json[CustomData_RarityId];
 
             // Materials and rarities must be converted before costume templates, because both are
@@ -282,7 +282,7 @@ namespace PlayFabIntegration.API
                 IDictionary<string, object> requiredMaterialJson = (IDictionary<string, object>)requiredMaterialsArray[i];
 
                 string materialId = (string)requiredMaterialJson[CustomData_MaterialId];
-                int amount = (int)requiredMaterialJson[CustomData_Amount];
+                int amount = Convert.ToInt32(requiredMaterialJson[CustomData_Amount]);
 
                 // The indexer assignment means a material listed twice keeps only its last amount
                 // instead of throwing on a duplicate.
@@ -396,10 +396,10 @@ namespace PlayFabIntegration.API
             string iconPath = (string)json[CustomData_IconPath];
             // MoveType is stored as its integer value, so the enum's numbering must stay stable
             // for existing catalog entries.
-            MoveType moveType = (MoveType)(int)json[CustomData_MoveType];
+            MoveType moveType = (MoveType)Convert.ToInt32(json[CustomData_MoveType]);
             string prefabPath = (string)json[CustomData_PrefabPath];
             string rarityId = (string)json[CustomData_RarityId];
-            int requiredLevel = (int)json[CustomData_RequiredLevel];
+            int requiredLevel = Convert.ToInt32(json[CustomData_RequiredLevel]);
             string validationInputCode = (string)json[CustomData_ValidationInputCode];
             JsonArray movesArray = (JsonArray)json[CustomData_Moves];
             // Moves maps each combat stance to an ordered list of move definitions. Each JSON
@@ -412,7 +412,7 @@ namespace PlayFabIntegration.API
                 JsonArray movesMovesArray = (JsonArray)movesJson[CustomData_Moves];
 
                 // The stance is stored as the enum's integer value.
-                CombatStances combatStances = (CombatStances)(int)movesJson[CustomData_CombatStance];
+                CombatStances combatStances = (CombatStances)Convert.ToInt32(movesJson[CustomData_CombatStance]);
 
                 List<MoveInfo> moveInfos = new List<MoveInfo>();
                 for (int j = 0; j < movesMovesArray.Count; j++)
@@ -925,10 +925,10 @@ namespace PlayFabIntegration.API
         {
             if (json == null)
                 throw new ArgumentNullException(nameof(json));
-            return new Color((float)json[CustomData_Color_Red],
-                (float)json[CustomData_Color_Green],
-                (float)json[CustomData_Color_Blue],
-                (float)json[CustomData_Color_Alpha]);
+            return new Color(Convert.ToSingle(json[CustomData_Color_Red]),
+                Convert.ToSingle(json[CustomData_Color_Green]),
+                Convert.ToSingle(json[CustomData_Color_Blue]),
+                Convert.ToSingle(json[CustomData_Color_Alpha]));
         }
 
         /// <summary>
