@@ -182,11 +182,11 @@ namespace PlayFabIntegration.API
             IDictionary<string, object> json = (IDictionary<string, object>)PlayFabSimpleJson.DeserializeObject(item.CustomData);
 
             // The unlock points at a character template by key. Character templates must therefore
-            // be converted before unlock templates, and a missing key throws.
+            // be converted before unlock templates, and a missing key throws; a null key means no character.
             string characterTemplateKey = (string)json[CustomData_CharacterTemplateId];
 
             // This lookup uses the key read from custom data, not the unlock's own ItemId.
-            CharacterUnlockTemplateDBO newCharacterUnlockTemplate = new CharacterUnlockTemplateDBO(item.ItemId, item.DisplayName, item.Description, characterTemplates[characterTemplateKey]);
+            CharacterUnlockTemplateDBO newCharacterUnlockTemplate = new CharacterUnlockTemplateDBO(item.ItemId, item.DisplayName, item.Description, characterTemplateKey == null ? null : characterTemplates[characterTemplateKey]);
             // Our Consumable information is managed in the project.
             if (newCharacterUnlockTemplate.Tradable != item.IsTradable
                 || newCharacterUnlockTemplate.Stackable != item.IsStackable
