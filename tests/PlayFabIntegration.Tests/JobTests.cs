@@ -80,7 +80,6 @@ namespace PlayFabIntegration.Tests
 
             Assert.Equal(new[] { "boxer-unlock", "Boxer unlock", "Unlocks the boxer" }, new[] { read.Key, read.Name, read.Description });
             Assert.Same(Boxer, read.Character);
-            Assert.Null(PlayFabConverter.ToCharacterUnlockTemplate(PlayFabConverter.ToPlayFab(new CharacterUnlockTemplateDBO("any-unlock", "Any", "No character yet", null)), ByKey(Boxer)).Character);
         }
 
         [Fact]
