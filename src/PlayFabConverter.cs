@@ -268,7 +268,7 @@ namespace PlayFabIntegration.API
 
             // The costume slot travels as the enum's integer value. Renumbering CostumeSlot
             // members changes the meaning of items already stored in the catalog.
-            CostumeSlot customSlot = (CostumeSlot)Convert.ToInt32(json[CustomData_CostumeSlot]);
+            CostumeSlot costumeSlot = (CostumeSlot)Convert.ToInt32(json[CustomData_CostumeSlot]);
             string rarityId = (string)json[CustomData_RarityId];
 
             // Materials and rarities must be converted before costume templates, because both are
@@ -290,7 +290,7 @@ namespace PlayFabIntegration.API
             }
 
             // The rarity is resolved by key, and an unknown RarityId throws KeyNotFoundException.
-            CostumeItemTemplateDBO newCostumeItemTemplate = new CostumeItemTemplateDBO(item.ItemId, item.DisplayName, item.Description, iconPath, prefabPath, rarities[rarityId], customSlot, requiredMaterials);
+            CostumeItemTemplateDBO newCostumeItemTemplate = new CostumeItemTemplateDBO(item.ItemId, item.DisplayName, item.Description, iconPath, prefabPath, rarities[rarityId], costumeSlot, requiredMaterials);
             // Our Consumable information is managed in the project.
             if (newCostumeItemTemplate.Tradable != item.IsTradable
                 || newCostumeItemTemplate.Stackable != item.IsStackable
