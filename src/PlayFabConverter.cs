@@ -409,18 +409,18 @@ namespace PlayFabIntegration.API
             {
                 // If the same stance appears twice, the later entry replaces the earlier one.
                 IDictionary<string, object> movesJson = (IDictionary<string, object>)movesArray[i];
-                JsonArray movesMovesArray = (JsonArray)movesJson[CustomData_Moves];
+                JsonArray moveNamesArray = (JsonArray)movesJson[CustomData_Moves];
 
                 // The stance is stored as the enum's integer value.
                 CombatStances combatStances = (CombatStances)Convert.ToInt32(movesJson[CustomData_CombatStance]);
 
                 List<MoveInfo> moveInfos = new List<MoveInfo>();
-                for (int j = 0; j < movesMovesArray.Count; j++)
+                for (int j = 0; j < moveNamesArray.Count; j++)
                 {
-                    string movesMovesJson = (string)movesMovesArray[j];
+                    string moveName = (string)moveNamesArray[j];
                     // Move names are resolved against the supplied move definitions. An unknown
                     // name throws KeyNotFoundException, which aborts the whole card.
-                    moveInfos.Add(moveDefinitons[movesMovesJson]);
+                    moveInfos.Add(moveDefinitons[moveName]);
                 }
 
                 moves[combatStances] = moveInfos;
@@ -867,13 +867,13 @@ namespace PlayFabIntegration.API
                     CombatStances combatStances = kv.Key;
                     List<MoveInfo> moveInfos = kv.Value;
                     Dictionary<string, object> moveInfosJson = new Dictionary<string, object>();
-                    JsonArray movesMoves = new JsonArray();
+                    JsonArray moveNames = new JsonArray();
                     moveInfosJson[CustomData_CombatStance] = combatStances;
-                    moveInfosJson[CustomData_Moves] = movesMoves;
+                    moveInfosJson[CustomData_Moves] = moveNames;
                     if (moveInfos != null)
                     {
                         for (int i = 0; i < moveInfos.Count; i++)
-                            movesMoves.Add(moveInfos[i].moveName);
+                            moveNames.Add(moveInfos[i].moveName);
                     }
                     moves.Add(moveInfosJson);
                 }
