@@ -412,7 +412,7 @@ namespace PlayFabIntegration.API
                 JsonArray moveNamesArray = (JsonArray)movesJson[CustomData_Moves];
 
                 // The stance is stored as the enum's integer value.
-                CombatStances combatStances = (CombatStances)Convert.ToInt32(movesJson[CustomData_CombatStance]);
+                CombatStances combatStance = (CombatStances)Convert.ToInt32(movesJson[CustomData_CombatStance]);
 
                 List<MoveInfo> moveInfos = new List<MoveInfo>();
                 for (int j = 0; j < moveNamesArray.Count; j++)
@@ -423,7 +423,7 @@ namespace PlayFabIntegration.API
                     moveInfos.Add(moveDefinitons[moveName]);
                 }
 
-                moves[combatStances] = moveInfos;
+                moves[combatStance] = moveInfos;
             }
 
             // Rarities and move definitions must both be available before move card templates are
@@ -864,11 +864,11 @@ namespace PlayFabIntegration.API
                 // the order of moves within a stance is preserved.
                 foreach (KeyValuePair<CombatStances, List<MoveInfo>> kv in moveCardTemplate.Moves)
                 {
-                    CombatStances combatStances = kv.Key;
+                    CombatStances combatStance = kv.Key;
                     List<MoveInfo> moveInfos = kv.Value;
                     Dictionary<string, object> moveInfosJson = new Dictionary<string, object>();
                     JsonArray moveNames = new JsonArray();
-                    moveInfosJson[CustomData_CombatStance] = combatStances;
+                    moveInfosJson[CustomData_CombatStance] = combatStance;
                     moveInfosJson[CustomData_Moves] = moveNames;
                     if (moveInfos != null)
                     {
