@@ -478,9 +478,7 @@ namespace PlayFabIntegration.API
             // ToJson(Color).
             Color fontColor = ToColor((IDictionary<string, object>)titleData[CustomData_FontColor]);
 
-            ItemRarityDBO itemRarity = new ItemRarityDBO(itemId, name, description, fontColor);
-
-            return itemRarity;
+            return new ItemRarityDBO(itemId, name, description, fontColor);
         }
 
         /// <summary>
